@@ -13,7 +13,6 @@ namespace WinFormsApp1
             // one has been created.
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Application.SetHighDpiMode(HighDpiMode.SystemAware);
         }    
     }
 }
