@@ -1,5 +1,11 @@
 using System;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using WinFormsApp1;
 using Xunit;
@@ -12,12 +18,57 @@ namespace HBDiscovery.Tests
     {
         static FrmMainTests() => ApplicationConfiguration.Initialize();
 
+        /// <summary>Pumps the form's messages, so the receive thread's Invoke runs, until done or 10 s.</summary>
+        static void Until(Func<bool> done)
+        {
+            var watch = Stopwatch.StartNew();
+            while (!done() && watch.Elapsed < TimeSpan.FromSeconds(10))
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
         static T Find<T>(Form form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
 
         static string[] Labels(Form form) =>
             new[] { "lblNodeName", "lblIpAddress", "lblFwVersion", "lblRSSI" }.Select(n => Find<Label>(form, n).Text).ToArray();
 
         static string[] Items(Form form) => Find<ListBox>(form, "listBox1").Items.Cast<object>().Select(o => o.ToString()).ToArray();
+
+        static string Packet(string name, string ip, string rssi = "-60") =>
+            $"{{\"IP_ADDRESS\":\"{ip}\",\"RSSI\":\"{rssi}\",\"NODE_NAME\":\"{name}\",\"FW_VERSION\":\"2.1\",\"CONFIGURED\":1}}";
+
+        /// <summary>
+        /// Plays modules on UDP 9031: starts the form, then answers the discovery broadcasts that it
+        /// and the earlier tests' forms have sent.
+        /// </summary>
+        sealed class Modules : IDisposable
+        {
+            readonly UdpClient socket = new UdpClient(9031);
+            readonly List<IPEndPoint> senders = new List<IPEndPoint>();
+            public readonly frmMain Form = new frmMain();
+
+            public Modules()
+            {
+                Form.Show();
+                while (socket.Available > 0)
+                {
+                    var sender = new IPEndPoint(IPAddress.Any, 0);
+                    Assert.Equal("HBDISCOVERY", Encoding.ASCII.GetString(socket.Receive(ref sender)));
+                    senders.Add(sender);
+                }
+                Assert.NotEmpty(senders);
+            }
+
+            public void Answer(params string[] packets)
+            {
+                foreach (var sender in senders)
+                    foreach (var packet in packets) socket.Send(Encoding.ASCII.GetBytes(packet), packet.Length, sender);
+            }
+
+            public void Dispose() => socket.Dispose();
+        }
 
         [Fact]
         public void Start()
@@ -29,6 +80,40 @@ namespace HBDiscovery.Tests
             Assert.EndsWith(" v1.0", form.Text);
             Assert.Equal(new[] { "-", "-", "-", "- dB" }, Labels(form));
             Assert.Empty(Items(form));
+        }
+
+        [Fact]
+        public void DiscoveryListsEachModuleOnceSortedByIp()
+        {
+            using (var modules = new Modules())
+            {
+                modules.Answer(Packet("Hall", "127.0.0.3"), Packet("Kitchen", "127.0.0.2"), "not json",
+                    Packet("Six", "::1"), Packet("Word", "kitchen"), Packet("Attic", "127.0.0.3"));
+                var expected = new[] { "Kitchen (127.0.0.2)", "Attic (127.0.0.3)" };
+                Until(() => Items(modules.Form).SequenceEqual(expected));
+
+                Assert.Equal(expected, Items(modules.Form));
+            }
+        }
+
+        [Fact]
+        public void DetailsFollowTheSelectedModuleAndItsNewerPackets()
+        {
+            using (var modules = new Modules())
+            {
+                var list = Find<ListBox>(modules.Form, "listBox1");
+                modules.Answer(Packet("Kitchen", "127.0.0.2"), Packet("Hall", "127.0.0.3"));
+                Until(() => list.Items.Count == 2);
+                list.SelectedIndex = 1;
+                Assert.Equal(new[] { "Hall", "127.0.0.3", "2.1", "-60 dB" }, Labels(modules.Form));
+
+                // A module that sorts first moves the selected one down the list.
+                modules.Answer(Packet("Attic", "127.0.0.1"), Packet("Hall", "127.0.0.3", "-45"));
+                Until(() => Labels(modules.Form)[3] == "-45 dB");
+
+                Assert.Equal(new[] { "Hall", "127.0.0.3", "2.1", "-45 dB" }, Labels(modules.Form));
+                Assert.Equal("Hall (127.0.0.3)", list.SelectedItem.ToString());
+            }
         }
     }
 }

@@ -46,6 +46,7 @@ namespace WinFormsApp1
             // Create a UDP client
 
             udpClient = new UdpClient();
+            udpClient.EnableBroadcast = true;  // Linux refuses subnet broadcasts without SO_BROADCAST
             // The same socket sends the broadcasts and receives the answers, so devices must reply
             // to the port the query left from.
             udpClient.Client.Bind(new IPEndPoint(IPAddress.Any, 0));  // The OS will allocate an available port
