@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -115,5 +117,40 @@ namespace HBDiscovery.Tests
                 Assert.Equal("Hall (127.0.0.3)", list.SelectedItem.ToString());
             }
         }
+
+        [Fact]
+        public void PagesAndShopLinkAreHandedToTheOpener()
+        {
+            var log = Path.GetTempFileName();
+            var stubs = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs"));
+            Environment.SetEnvironmentVariable("PATH", stubs + ":" + Environment.GetEnvironmentVariable("PATH"));
+            Environment.SetEnvironmentVariable("XDG_OPEN_LOG", log);
+            using (var modules = new Modules())
+            {
+                var list = Find<ListBox>(modules.Form, "listBox1");
+                var link = Find<LinkLabel>(modules.Form, "linkLabel1");
+                modules.Answer(Packet("Kitchen", "127.0.0.2"));
+                Until(() => list.Items.Count == 1);
+                list.SelectedIndex = 0;
+
+                var opens = new (Action Do, string Url)[]
+                {
+                    (() => Find<Button>(modules.Form, "btnOpen").PerformClick(), "http://127.0.0.2"),
+                    (() => Raise(list, "OnDoubleClick", EventArgs.Empty), "http://127.0.0.2"),
+                    (() => Find<Button>(modules.Form, "btnConfiguration").PerformClick(), "http://127.0.0.2/configuration.html"),
+                    (() => Find<Button>(modules.Form, "btnFirmware").PerformClick(), "http://127.0.0.2/fwupdate"),
+                    (() => Raise(link, "OnLinkClicked", new LinkLabelLinkClickedEventArgs(link.Links[0])), "https://www.vendor-shop.example/webshop"),
+                };
+                for (int i = 0; i < opens.Length; i++)
+                {
+                    opens[i].Do();
+                    Until(() => File.ReadAllLines(log).Length > i);
+                    Assert.Equal(opens[i].Url, File.ReadAllLines(log).ElementAtOrDefault(i));
+                }
+            }
+        }
+
+        static void Raise(Control control, string method, EventArgs e) =>
+            control.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
     }
 }

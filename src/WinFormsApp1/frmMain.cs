@@ -217,9 +217,22 @@ namespace WinFormsApp1
             return true;
         }
 
+        private static void OpenUrl(ProcessStartInfo info)
+        {
+            try
+            {
+                Process.Start(info);
+            }
+            catch (System.ComponentModel.Win32Exception)
+            {
+                // Mono finds xdg-open for a URL but does not start it, so it is started directly.
+                Process.Start("xdg-open", info.FileName);
+            }
+        }
+
         private void linkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            Process.Start(new ProcessStartInfo
+            OpenUrl(new ProcessStartInfo
             {
                 FileName = "https://www.vendor-shop.example/webshop",
                 UseShellExecute = true
@@ -248,7 +261,7 @@ namespace WinFormsApp1
             ModuleData? item = (ModuleData?) listBox1.SelectedItem;
             if( item != null && item.IP_ADDRESS != null)
             {
-                Process.Start(new ProcessStartInfo
+                OpenUrl(new ProcessStartInfo
                 {
                     FileName = item.getURL(),
                     UseShellExecute = true
@@ -300,7 +313,7 @@ namespace WinFormsApp1
             ModuleData? item = (ModuleData?)listBox1.SelectedItem;
             if (item != null && item.IP_ADDRESS != null)
             {
-                Process.Start(new ProcessStartInfo
+                OpenUrl(new ProcessStartInfo
                 {
                     FileName = item.getURL() + "/configuration.html",
                     UseShellExecute = true
@@ -321,7 +334,7 @@ namespace WinFormsApp1
             ModuleData? item = (ModuleData?)listBox1.SelectedItem;
             if (item != null && item.IP_ADDRESS != null)
             {
-                Process.Start(new ProcessStartInfo
+                OpenUrl(new ProcessStartInfo
                 {
                     FileName = item.getURL() + "/fwupdate",
                     UseShellExecute = true
