@@ -53,6 +53,10 @@ namespace WinFormsApp1
 
             var remoteIpEndPoint = new IPEndPoint(IPAddress.Any, 0);  // We will receive from any sender
 
+            // Creates the list's handle before the first answer can arrive, so that AddItem always sees
+            // InvokeRequired on the receive thread and waits for the UI thread's message loop.
+            _ = listBox1.Handle;
+
             // Runs on a thread-pool thread for the life of the process. Receive blocks, and any
             // exception, such as bad JSON or a socket error, drops that packet and the loop
             // continues.
