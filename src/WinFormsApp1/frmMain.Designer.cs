@@ -237,7 +237,7 @@ namespace WinFormsApp1
             MinimumSize = new Size(650, 400);
             Name = "frmMain";
             Text = "HeatBooster Discovery v0.0";
-            FormClosed += btnExit_Click;
+            FormClosed += frmMain_FormClosed;
             Load += frmMain_Load;
             grpConfiguration.ResumeLayout(false);
             grpConfiguration.PerformLayout();

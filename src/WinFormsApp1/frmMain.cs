@@ -107,7 +107,7 @@ namespace WinFormsApp1
 
             // Immediately issue a UDP broadcast.
 
-            btnDiscover_Click(this, EventArgs.Empty);
+            SendDiscovery(this, EventArgs.Empty);
 
             // Create a timer with a five second interval.
 
@@ -124,7 +124,7 @@ namespace WinFormsApp1
 
         private void tmrDiscover(Object source, ElapsedEventArgs e)
         {
-            btnDiscover_Click(source, e);
+            SendDiscovery(source, e);
         }
 
 
@@ -201,10 +201,9 @@ namespace WinFormsApp1
             ClearModuleData();
         }
 
-        private void btnExit_Click(object sender, EventArgs e)
+        private void frmMain_FormClosed(object sender, EventArgs e)
         {
-            // Also wired to FormClosed. Ending the process stops the endless receive task and the
-            // timer.
+            // Ending the process stops the endless receive task and the timer.
             Environment.Exit(0);
         }
 
@@ -277,7 +276,7 @@ namespace WinFormsApp1
             }
         }
 
-        private void btnDiscover_Click(object sender, EventArgs e)
+        private void SendDiscovery(object sender, EventArgs e)
         {
             // Send UDP broadcast to every IPv4 subnet on port 9031
 
