@@ -76,7 +76,7 @@ namespace WinFormsApp1
                             // System.Text.Json matches property names case-sensitively by default,
                             // so the packet's keys must match ModuleData exactly. Unknown keys are
                             // ignored.
-                            var d = System.Text.Json.JsonSerializer.Deserialize<ModuleData>(Encoding.ASCII.GetString(receivedBytes));
+                            var d = JsonSerializer.Deserialize<ModuleData>(Encoding.ASCII.GetString(receivedBytes));
                             if (d != null
                                 && IPAddress.TryParse(d.IP_ADDRESS, out IPAddress? moduleAddress)
                                 && moduleAddress.AddressFamily == AddressFamily.InterNetwork)
@@ -88,7 +88,7 @@ namespace WinFormsApp1
                             }
                         }
                     }
-                    catch (Exception ex)
+                    catch (Exception)
                     {
                         // Just ignore if not valid.
                     }
@@ -293,7 +293,7 @@ namespace WinFormsApp1
                         try
                         {
                             udpClient.Send(broadcastBytes, broadcastBytes.Length, GetBroadcastAddress(ip).ToString(), PORT);
-                        } catch(Exception ex)
+                        } catch(Exception)
                         {
 
                         }
